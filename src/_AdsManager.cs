@@ -1,0 +1,4 @@
+public class _AdsManager
+{
+    public static bool mShowAds = true;
+}

@@ -1,0 +1,5 @@
+public enum eGameState
+{
+    Gameplay,
+    GamePause
+}
