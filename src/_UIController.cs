@@ -42,6 +42,7 @@ public class _UIController : MonoBehaviour
     {
         _EventManager.OnLevelPassed += Level_Passed;
         _EventManager.OnLevelFailed += Level_Failed;
+        InAppStore.OnPurchaseSucceeded += PurchaseSuccessfull;
         // Reads the ads flag at enable time, so a purchase in the same session also has to hide
         // the buttons in PurchaseSuccessfull.
         if (!_AdsManager.mShowAds)
@@ -59,6 +60,7 @@ public class _UIController : MonoBehaviour
     {
         _EventManager.OnLevelPassed -= Level_Passed;
         _EventManager.OnLevelFailed -= Level_Failed;
+        InAppStore.OnPurchaseSucceeded -= PurchaseSuccessfull;
     }
     #endregion
     /// <summary>
@@ -250,6 +252,7 @@ public class _UIController : MonoBehaviour
     public void Buy_Item()
     {
         Debug.Log("Buy Item Called");
+        InAppStore.BuyProduct("com.usaf.removeads");
     }
 
     void PurchaseSuccessfull(string category, string id, float amount)

@@ -1,9 +1,6 @@
 using UnityEngine;
 using Xunit;
 
-// The engine stand-in's state is static, so tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class DataTests
 {
     [Fact]
