@@ -69,11 +69,11 @@ public class _SoundManager : MonoBehaviour
         _audioSource.Play();
     }
 	/// <summary>
-	/// The parameter shadows the field, so this overload never updates the toggle state used by the
-	/// overload below.
+	/// Sets the pause state that the toggle overload below flips.
 	/// </summary>
 	public void Pause_Resume_GameplaySounds(bool isPaused)
     {
+        this.isPaused = isPaused;
         if(isPaused)
         {
             _audioSource.Pause();
@@ -85,8 +85,7 @@ public class _SoundManager : MonoBehaviour
     }
 	public void Pause_Resume_GameplaySounds()
     {
-		// Flips its own flag. After a call to the bool overload, the next toggle can pause an
-		// already paused source or replay a playing one.
+		// Flips the flag, which the bool overload also sets.
 		isPaused = !isPaused;
         if(isPaused == true)
         {
