@@ -46,6 +46,7 @@ namespace UnityEngine
             {
                 if (go.activeSelf)
                 {
+                    go.activeSelf = false;
                     go.Switch(false);
                 }
                 go.components.ForEach(c => c.destroyed = true);
