@@ -24,11 +24,11 @@ public static class Play
         Frames(1);
     }
 
-    public static void Frames(int count, float seconds = 0.1f)
+    public static void Frames(int count)
     {
         for (int i = 0; i < count; i++)
         {
-            Host.Frame(seconds);
+            Host.Frame(0.1f);
         }
     }
 }
