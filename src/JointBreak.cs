@@ -47,7 +47,7 @@ public class JointBreak : MonoBehaviour
 				des[0].DestroyOnLevelFail() ;
 				des[1].DestroyOnLevelFail() ;
 
-				PlayerPrefs.GetInt(key, 1) ;
+				PlayerPrefs.SetInt(key, 1) ;
 				// Failure is reported one second after the wreck appears.
 				Invoke("LevelFail",1);
 			}
@@ -82,7 +82,7 @@ public class JointBreak : MonoBehaviour
 				des[1].DestroyOnLevelFail() ;
 			
 
-				PlayerPrefs.GetInt(key, 1) ;
+				PlayerPrefs.SetInt(key, 1) ;
 				Invoke("LevelFail",1);
 			}			
 			else

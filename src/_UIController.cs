@@ -195,6 +195,7 @@ public class _UIController : MonoBehaviour
         else
         {
             _GameManager.Instance.currentGameState = eGameState.Gameplay;
+            CancelInvoke("TimeScaleMethod");
             // Unmutes only the sources in the array from the last pause, or from Awake if there
             // was no pause.
             Time.timeScale = 1;

@@ -252,6 +252,11 @@ namespace UnityEngine
             Host.invokes.Add(new Host.Call(this, methodName, Time.time + time, repeatRate));
         }
 
+        public void CancelInvoke(string methodName)
+        {
+            Host.invokes.RemoveAll(c => c.owner == this && c.method == methodName);
+        }
+
         public void StartCoroutine(IEnumerator routine)
         {
             Host.Run(this, routine);

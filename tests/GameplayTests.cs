@@ -165,6 +165,12 @@ public class GameplayTests
         Assert.All(Object.FindObjectsOfType<AudioSource>(), a => Assert.False(a.mute));
         Play.Frames(5);
         Assert.Equal(Scenes.AwayPosition, ui.pause_panel.transform.position);
+
+        ui.Toggle_Pause(true);
+        Play.Frames(2);
+        ui.Toggle_Pause(false);
+        Play.Frames(5);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
