@@ -8,16 +8,16 @@ using UnityEngine.UI;
 public class SoundsController : MonoBehaviour
 {
     public AudioSource[] _audioSources;
-    bool value;
+    bool isMuted;
 
     public Button soundButton;
     public Sprite OnSprite, OffSprite;
 
     public void Mute_UnMute()
     {
-        // True means muted; it starts false, so the first press mutes.
-        value = !value;
-        if(value)
+        // Starts false, so the first press mutes.
+        isMuted = !isMuted;
+        if(isMuted)
         {
             soundButton.image.sprite = OffSprite;
         }
@@ -28,7 +28,7 @@ public class SoundsController : MonoBehaviour
         foreach (var audioSource in _audioSources)
         {
             // Only the sources listed here are affected.
-            audioSource.mute = value;
+            audioSource.mute = isMuted;
         }
     }
 }
