@@ -14,7 +14,7 @@ public class _UIController : MonoBehaviour
     public ObjectivePanel_ViewPresenter Objective_Panel;
     public GameObject Rate_US_Panel;
     public GameObject HUD;
-    private AudioSource[] _audioSource;
+    private AudioSource[] _audioSources;
     public Transform _samplePanelPosition;
     public Transform _sampleAwayPosition;
     // Awake is called when the script instance is being loaded
@@ -23,8 +23,8 @@ public class _UIController : MonoBehaviour
         Instance = this;
         // Captures only sources that exist at Awake and sets them to half volume; sources created
         // later keep their own volume.
-        _audioSource = FindObjectsOfType<AudioSource>();
-        foreach (AudioSource a in _audioSource)
+        _audioSources = FindObjectsOfType<AudioSource>();
+        foreach (AudioSource a in _audioSources)
         {
             a.volume = 0.5f;
         }
@@ -180,11 +180,11 @@ public class _UIController : MonoBehaviour
     /// <summary>
     /// Pause game and show Pause panel.
     /// </summary>
-    /// <param name="p_value">If set to <c>true</c> value.</param>
-    public void Toggle_Pause(bool p_value)
+    /// <param name="pause"><c>true</c> pauses, <c>false</c> resumes.</param>
+    public void Toggle_Pause(bool pause)
     {
         _SoundManager.Instance.Play_ButtonClick_Sound();
-        if (p_value)
+        if (pause)
         {
             pause_panel.transform.DOMove(_samplePanelPosition.position, 0.4f);
             // The state must be GamePause before TimeScaleMethod runs, since that is the only case
@@ -199,9 +199,9 @@ public class _UIController : MonoBehaviour
             // Unmutes only the sources in the array from the last pause, or from Awake if there
             // was no pause.
             Time.timeScale = 1;
-            for (int i = 0; i < _audioSource.Length; i++)
+            for (int i = 0; i < _audioSources.Length; i++)
             {
-                _audioSource[i].mute = false;
+                _audioSources[i].mute = false;
             }
             pause_panel.transform.DOMove(_sampleAwayPosition.position, 0.4f);
         }
@@ -214,10 +214,10 @@ public class _UIController : MonoBehaviour
         {
             // Re-collects the sources so that ones spawned after Awake are muted, and later
             // unmuted by Toggle_Pause.
-            _audioSource = FindObjectsOfType<AudioSource>();
-            for (int i = 0; i < _audioSource.Length; i++)
+            _audioSources = FindObjectsOfType<AudioSource>();
+            for (int i = 0; i < _audioSources.Length; i++)
             {
-                _audioSource[i].mute = true;
+                _audioSources[i].mute = true;
             }
         }
 
